@@ -39,6 +39,7 @@ public class materalflux : MonoBehaviour {
 		if (curFluxInd >= colors.Length){
 			curFluxInd = 0;
 		}		
+		light1.material.color = colors[curFluxInd];
 	}
 	
 }
