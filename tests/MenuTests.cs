@@ -84,15 +84,16 @@ public class MenuTests : Fresh
 	public void ALevelIsChosenOnlyWhenUnlockedAndItsButtonIsTheOnlyOneOff ()
 	{
 		Open ("chooselevel");
-		for (int n = 2; n <= 20; n++)
-		{
-			Play ("Level" + n);
-		}
-		Assert.Equal (0, PlayerPrefs.GetInt ("ParkingPlace"));
-		PlayerPrefs.SetInt ("unlockLevel", 20);
 		chooselevel menu = Find<chooselevel> ("LevelMenu");
 		for (int n = 1; n <= 20; n++)
 		{
+			if (n > 1)
+			{
+				PlayerPrefs.SetInt ("unlockLevel", n - 1);
+				Play ("Level" + n);
+				Assert.Equal (n - 1, PlayerPrefs.GetInt ("ParkingPlace"));
+			}
+			PlayerPrefs.SetInt ("unlockLevel", n);
 			Play ("Level" + n);
 			Assert.Equal (n, PlayerPrefs.GetInt ("ParkingPlace"));
 			Assert.Equal (Enumerable.Range (1, 20).Select (i => i != n), menu.lvl_bt.Select (b => b.interactable));
@@ -103,8 +104,8 @@ public class MenuTests : Fresh
 	public void ThePanelsPageLeftAndRightAndTheArrowsRestOneSecond ()
 	{
 		Open ("chooselevel");
-		string[] played = { "Panel1 Panel1Left", "Panel2 Panel2Left", "Panel2 Panel2Right", "Panel1 Panel1Right", "Panel2 Panel2Left", "Panel1 Panel1Left" };
-		Assert.Equal (played.Select (a => "animation " + a), Printed ("next1", "previous1", "previous1").Split ('\n').Where (l => l.StartsWith ("animation")));
+		string[] played = { "1 Panel1Left", "2 Panel2Left", "1 Panel1Right", "2 Panel2Right", "2 Panel2Left", "1 Panel1Left", "2 Panel2Right", "1 Panel1Right" };
+		Assert.Equal (played.Select (a => "animation Panel" + a), Printed ("next1", "next1", "previous1", "previous1").Split ('\n').Where (l => l.StartsWith ("animation")));
 		Assert.False (Find<Button> ("Left").interactable);
 		Assert.False (Find<Button> ("Right").interactable);
 		Play ("wait 1");
