@@ -18,7 +18,14 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine ()) != null)
 		{
-			Command (line);
+			try
+			{
+				Command (line);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine (line + ": " + e.Message);
+			}
 		}
 	}
 

@@ -126,16 +126,15 @@ namespace UnityEngine
 			{
 				return false;
 			}
-			object[] args = m.GetParameters ().Select (p => p.ParameterType == typeof (GameObject) ? GameObject.Find (arg)
-				: p.ParameterType == typeof (Collider) ? (object) GameObject.Find (arg).GetComponent<Collider> ()
-				: Convert.ChangeType (arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
 			try
 			{
-				m.Invoke (target, args);
+				m.Invoke (target, m.GetParameters ().Select (p => p.ParameterType == typeof (GameObject) ? GameObject.Find (arg)
+					: p.ParameterType == typeof (Collider) ? (object) GameObject.Find (arg).GetComponent<Collider> ()
+					: Convert.ChangeType (arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray ());
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Console.WriteLine (e.InnerException);
+				Console.WriteLine ((e as TargetInvocationException)?.InnerException ?? e);
 			}
 			return true;
 		}
