@@ -79,14 +79,14 @@ namespace UnityEngine
 				{
 					routines.Remove (r);
 				}
-				else if (r.due <= now + 1e-4 && r.body == null)
+				else if (r.due <= now + 1e-4 && r.body != null)
 				{
-					r.due += r.repeat;
-					Send (r.owner, r.name);
+					Step (r);
 				}
 				else if (r.due <= now + 1e-4)
 				{
-					Step (r);
+					r.due += r.repeat;
+					Send (r.owner, r.name);
 				}
 			}
 			if (pending == null && loading != null && loading.allowSceneActivation)
