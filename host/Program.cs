@@ -62,9 +62,10 @@ public static class Program
 				GameObject.Find (word[1]).transform.localPosition = new Vector3 (Number (word[2]), Number (word[3]), Number (word[4]));
 				break;
 			case "ground":
+				Collider ground = GameObject.Find (word[1]).GetComponent<Collider> ();
 				foreach (WheelCollider wheel in Object.FindObjectsOfType<WheelCollider> ())
 				{
-					wheel.ground = GameObject.Find (word[1]).GetComponent<Collider> ();
+					wheel.ground = ground;
 				}
 				break;
 			case "pref":

@@ -6,16 +6,6 @@ using Xunit;
 // Driving the truck in playarea.
 public class DriveTests : Fresh
 {
-	static carcontroller Car
-	{
-		get { return Find<carcontroller> ("Truck"); }
-	}
-
-	static WheelCollider[] Wheels
-	{
-		get { return new[] { Car.FrontLeftWheel, Car.FrontRightWheel, Car.RearLeftWheel, Car.RearRightWheel }; }
-	}
-
 	static void AssertWheels (float motor, float brake)
 	{
 		Assert.All (Wheels, w => Assert.Equal ((motor, brake), (w.motorTorque, w.brakeTorque)));

@@ -8,11 +8,6 @@ using Xunit;
 // Parking at the fire and putting it out.
 public class FireTests : Fresh
 {
-	static carcontroller Car
-	{
-		get { return Find<carcontroller> ("Truck"); }
-	}
-
 	static float[] Emission
 	{
 		get
@@ -27,7 +22,7 @@ public class FireTests : Fresh
 	{
 		PlayerPrefs.SetInt ("ParkingPlace", 3);
 		Open ("playarea");
-		foreach (WheelCollider off in new[] { Car.FrontLeftWheel, Car.FrontRightWheel, Car.RearLeftWheel, Car.RearRightWheel })
+		foreach (WheelCollider off in Wheels)
 		{
 			Array.ForEach (Object.FindObjectsOfType<WheelCollider> (), w => w.ground = Find<Collider> (w == off ? "Road" : "Parking"));
 			Play ("wait 0.02");

@@ -46,6 +46,17 @@ public abstract class Fresh
 		return output.ToString ();
 	}
 
+	// The truck in playarea and its wheels.
+	protected static carcontroller Car
+	{
+		get { return Find<carcontroller> ("Truck"); }
+	}
+
+	protected static WheelCollider[] Wheels
+	{
+		get { return new[] { Car.FrontLeftWheel, Car.FrontRightWheel, Car.RearLeftWheel, Car.RearRightWheel }; }
+	}
+
 	protected static T Find<T> (string path)
 	{
 		return GameObject.Find (path).GetComponent<T> ();
