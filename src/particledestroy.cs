@@ -13,12 +13,12 @@ public class particledestroy : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(outercore.GetComponent<EllipsoidParticleEmitter>().minEmission ==0 &&
-		   outercore.GetComponent<EllipsoidParticleEmitter>().maxEmission ==0 &&
-		   innercore.GetComponent<EllipsoidParticleEmitter>().minEmission ==0 &&
-		   innercore.GetComponent<EllipsoidParticleEmitter>().maxEmission ==0 &&
-		   smoke.GetComponent<EllipsoidParticleEmitter>().minEmission ==0 &&
-		   smoke.GetComponent<EllipsoidParticleEmitter>().maxEmission ==0
+		if(outercore.GetComponent<EllipsoidParticleEmitter>().minEmission <=0 &&
+		   outercore.GetComponent<EllipsoidParticleEmitter>().maxEmission <=0 &&
+		   innercore.GetComponent<EllipsoidParticleEmitter>().minEmission <=0 &&
+		   innercore.GetComponent<EllipsoidParticleEmitter>().maxEmission <=0 &&
+		   smoke.GetComponent<EllipsoidParticleEmitter>().minEmission <=0 &&
+		   smoke.GetComponent<EllipsoidParticleEmitter>().maxEmission <=0
 		   && LevelCompleted==true)
 		{
 			GameObject cam= GameObject.Find("Camera");

@@ -72,12 +72,13 @@ public class FireTests : Fresh
 		PlayerPrefs.SetInt ("ParkingPlace", 1);
 		PlayerPrefs.SetInt ("unlockLevel", 1);
 		Open ("playarea");
-		Play ("ground Parking", "OnParticleCollision WaterFlow");
-		Assert.All (Emission, e => Assert.Equal (0.04f, e, 5));
-		Play ("NitroClick", "OnParticleCollision FirePolice1/Nitro");
+		Play ("ground Parking", "NitroClick", "OnParticleCollision FirePolice1/Nitro");
+		Assert.All (Emission, e => Assert.Equal (0.03f, e, 5));
+		Play ("WaterFlowClick", "OnParticleCollision WaterFlow");
 		Assert.All (Emission, e => Assert.Equal (0.02f, e, 5));
-		Play ("OnParticleCollision FirePolice1/Nitro", "OnParticleCollision FirePolice1/Nitro");
-		Assert.All (Emission, e => Assert.Equal (0f, e));
+		// These float steps go past zero without landing on it.
+		Play ("NitroClick", "OnParticleCollision FirePolice1/Nitro", "OnParticleCollision FirePolice1/Nitro");
+		Assert.All (Emission, e => Assert.True (e < 0));
 		Assert.Equal (2, PlayerPrefs.GetInt ("unlockLevel"));
 		Assert.True (Find<Canvas> ("Camera/AreaIsSafeNow").enabled);
 	}

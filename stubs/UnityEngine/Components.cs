@@ -85,22 +85,9 @@ namespace UnityEngine
 		public Material material = new Material ();
 	}
 
-	// An emission rate can't be negative.
 	public class EllipsoidParticleEmitter : Component
 	{
-		float min;
-		float max;
-
-		public float minEmission
-		{
-			get { return min; }
-			set { min = Math.Max (0, value); }
-		}
-
-		public float maxEmission
-		{
-			get { return max; }
-			set { max = Math.Max (0, value); }
-		}
+		public float minEmission;
+		public float maxEmission;
 	}
 }
