@@ -192,6 +192,10 @@ public class carcontroller : MonoBehaviour
                 {
                     FrontLeftWheel.brakeTorque = brakeTroque;
                     FrontRightWheel.brakeTorque = brakeTroque;
+                    RearLeftWheel.motorTorque = 0;
+                    RearRightWheel.motorTorque = 0;
+                    FrontLeftWheel.motorTorque = 0;
+                    FrontRightWheel.motorTorque = 0;
                 }
                 else if (currentSpeed < 0f)
                 {
@@ -236,6 +240,10 @@ public class carcontroller : MonoBehaviour
                 {
                     FrontLeftWheel.brakeTorque = brakeTroque;
                     FrontRightWheel.brakeTorque = brakeTroque;
+                    RearLeftWheel.motorTorque = 0;
+                    RearRightWheel.motorTorque = 0;
+                    FrontLeftWheel.motorTorque = 0;
+                    FrontRightWheel.motorTorque = 0;
                 }
 
                 else if (currentSpeed > 0.0f)

@@ -49,7 +49,7 @@ public class DriveTests : Fresh
 	}
 
 	[Fact]
-	public void PastTopSpeedTheTorqueIsCutAndWheelsTurningBackBrakeTheFront ()
+	public void PastTopSpeedTheTorqueIsCutAndWheelsTurningTheOtherWayBrakeTheFrontWithNoTorque ()
 	{
 		Open ("playarea");
 		Car.rb.velocity = new Vector3 (0, 0, 84);
@@ -58,13 +58,16 @@ public class DriveTests : Fresh
 		Play ("release up", "press down");
 		AssertWheels (0, 30);
 		Car.rb.velocity = Vector3.zero;
-		Car.RearLeftWheel.rpm = 5;
-		Play ("wait 0.02");
-		Assert.Equal (50, Car.FrontLeftWheel.brakeTorque);
-		Assert.Equal (30, Car.RearLeftWheel.brakeTorque);
-		Car.RearLeftWheel.rpm = -5;
 		Play ("release down", "press up");
+		Car.RearLeftWheel.rpm = 5;
+		Play ("press down", "release up");
+		Assert.Equal (50, Car.FrontLeftWheel.brakeTorque);
+		Assert.Equal (0, Car.RearLeftWheel.brakeTorque);
+		Assert.All (Wheels, w => Assert.Equal (0, w.motorTorque));
+		Car.RearLeftWheel.rpm = -5;
+		Play ("wait 0.02", "press up");
 		Assert.Equal (50, Car.FrontRightWheel.brakeTorque);
+		Assert.All (Wheels, w => Assert.Equal (0, w.motorTorque));
 	}
 
 	[Fact]
