@@ -62,7 +62,11 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	}
 	public void showBT()
 	{
-		// Builds and loads a fresh top banner on every call, then shows it.
+		// Destroys the top banner shown before, builds and loads a fresh one, then shows it.
+		if (bannerViewTop != null)
+		{
+			bannerViewTop.Destroy ();
+		}
 		RequestBannertop();
 		bannerViewTop.Show ();
 	}

@@ -7,8 +7,8 @@ public class AdsTests : Fresh
 	public void BannersAndInterstitialsShowAndOneAdsObjectLastsAcrossScenes ()
 	{
 		Open ("choosecar");
-		string shown = Printed ("showB", "HideBannerAds", "showBT", "HideBT", "showI", "RateUsLink", "MoreGamesLink");
-		foreach (string line in new[] { "banner BOTTOM shown", "banner BOTTOM hidden", "banner TOP shown", "banner TOP hidden", "interstitial shown", "open https://play.google.com/store/apps/details?id=", "open https://play.google.com/store/apps/developer?id=" })
+		string shown = Printed ("showB", "HideBannerAds", "showBT", "HideBT", "showBT", "showI", "RateUsLink", "MoreGamesLink");
+		foreach (string line in new[] { "banner BOTTOM shown", "banner BOTTOM hidden", "banner TOP shown", "banner TOP hidden", "banner TOP destroyed", "interstitial shown", "open https://play.google.com/store/apps/details?id=", "open https://play.google.com/store/apps/developer?id=" })
 		{
 			Assert.Contains (line, shown);
 		}

@@ -112,6 +112,11 @@ namespace GoogleMobileAds.Api
 		{
 			Console.WriteLine ("banner " + position + " hidden");
 		}
+
+		public void Destroy ()
+		{
+			Console.WriteLine ("banner " + position + " destroyed");
+		}
 	}
 
 	public class InterstitialAd : AdView
