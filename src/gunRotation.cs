@@ -15,7 +15,7 @@ public class gunRotation : MonoBehaviour {
 	
 	void Update () 
 	{
-		if(rotate1)
+		if(rotate1 && totalRotation < rotationDegreesAmount)
 		{
 			SwingOpen();
 		}
@@ -25,9 +25,9 @@ public class gunRotation : MonoBehaviour {
 	{
 		float currentYRot = transform.rotation.eulerAngles.y;
 		transform.rotation =
-			Quaternion.AngleAxis(currentYRot + Time.deltaTime * degreesPerSecond, Vector3.up);
+			Quaternion.AngleAxis(currentYRot + Time.deltaTime * rotationDegreesPerSecond, Vector3.up);
 
-		totalRotation += Time.deltaTime * degreesPerSecond;
+		totalRotation += Time.deltaTime * rotationDegreesPerSecond;
 
 	}
 }

@@ -37,13 +37,13 @@ public class WorldTests : Fresh
 	}
 
 	[Fact]
-	public void TheGunTurnsTwentyDegreesASecond ()
+	public void TheGunTurnsTenDegreesASecond ()
 	{
 		Open ("playarea");
 		Transform gun = Find<Transform> ("Truck/Gun");
 		float start = gun.rotation.eulerAngles.y;
 		Play ("wait 0.98");
-		Assert.Equal (start + 20, gun.rotation.eulerAngles.y, 3);
+		Assert.Equal (start + 9.8f, gun.rotation.eulerAngles.y, 2);
 	}
 
 	[Fact]
