@@ -17,10 +17,10 @@ public class GameOver : MonoBehaviour
 	private int scoresecond;
 	public int starscore;
 	private int tTime;
-	bool gme1;
-	bool gme3;
-	bool gme4;
-	private int scoreH;
+	bool timeCounted;
+	bool moneyCounted;
+	bool totalMoneyCounted;
+	private int scoreMoney;
 	public int scoreL;
 	private int LTM;
 	void Start () 
@@ -35,36 +35,32 @@ public class GameOver : MonoBehaviour
 	{
 		// All three counter coroutines have finished. Clearing the flags makes the full-screen ad
 		// show once per finish.
-		if (gme1 && gme3 && gme4) 
+		if (timeCounted && moneyCounted && totalMoneyCounted) 
 		{
-			GameObject sm = GameObject.Find ("Add");
-			GoogleMobileAdsDemoScript k = sm.GetComponent <GoogleMobileAdsDemoScript>();
-			k.showIV ();
-			gme1 = false;
-			gme3 = false;
-			gme4 = false;
+			GameObject.Find ("Add").GetComponent <GoogleMobileAdsDemoScript>().showIV ();
+			timeCounted = false;
+			moneyCounted = false;
+			totalMoneyCounted = false;
 		}
 	}
 	public void gameover()
 	{
-		GameObject so = GameObject.Find ("forSound");
-		BGSound fire = so.GetComponent<BGSound> ();
-		fire.WaterStop ();
-		fire.NitroStop ();
-		fire.FireStop ();
+		BGSound sound = GameObject.Find ("forSound").GetComponent<BGSound> ();
+		sound.WaterStop ();
+		sound.NitroStop ();
+		sound.FireStop ();
 		// Stops the timer before TimeS is read, so the score uses a fixed value.
 		GetComponent<playarea>().StopCoroutine("GoTimer");
 		scoresecond = scoreL - GetComponent<playarea>().TimeS;
-		int si = PlayerPrefs.GetInt("ParkingPlace");
-		string ferrari = ""+ si;
+		int level = PlayerPrefs.GetInt("ParkingPlace");
 		if(GetComponent<playarea>().TimeS > 1)
 			{
 				 // Money is 2.34 per second of the difference, truncated: 100 gives 234.
-				 scoreH = (int) (scoresecond*2.34f);
+				 scoreMoney = (int) (scoresecond*2.34f);
 			 }
 
 		int TM = PlayerPrefs.GetInt("LevelTotalMoney");
-		TM = TM + scoreH;
+		TM = TM + scoreMoney;
 		PlayerPrefs.SetInt("LevelTotalMoney",TM);
 
 		// With starscore 100 the halves are 50 and 25, so 50 or less earns 3 stars, 75 or less
@@ -74,26 +70,26 @@ public class GameOver : MonoBehaviour
 		if(scoresecond <= starscoretwopart)
 		{
 			// The per-level best is only ever raised. "Stars" always holds this run's result.
-			if(PlayerPrefs.GetInt("StarScore"+ferrari) < 3)
+			if(PlayerPrefs.GetInt("StarScore"+level) < 3)
 			{
-				PlayerPrefs.SetInt("StarScore"+ferrari,3);	
+				PlayerPrefs.SetInt("StarScore"+level,3);	
 			}
 			PlayerPrefs.SetInt("Stars",3);
 		
 		}
 		else if(scoresecond <= (starscoretwopart + starscorefourpart))
 		{
-			if(PlayerPrefs.GetInt("StarScore"+ferrari) < 2)
+			if(PlayerPrefs.GetInt("StarScore"+level) < 2)
 			{
-				PlayerPrefs.SetInt("StarScore"+ferrari,2);	
+				PlayerPrefs.SetInt("StarScore"+level,2);	
 			}
 			PlayerPrefs.SetInt("Stars",2);
 		}
 		else 
 		{
-			if(PlayerPrefs.GetInt("StarScore"+ferrari) < 1)
+			if(PlayerPrefs.GetInt("StarScore"+level) < 1)
 			{
-				PlayerPrefs.SetInt("StarScore"+ferrari,1);	
+				PlayerPrefs.SetInt("StarScore"+level,1);	
 			}
 			PlayerPrefs.SetInt("Stars",1);
 		}
@@ -120,15 +116,15 @@ public class GameOver : MonoBehaviour
 	}
 	void rateUsFunction()
 	{
-		int temp2 = PlayerPrefs.GetInt ("unlockLevel");
-		int ab = PlayerPrefs.GetInt ("ForRateUs");
+		int unlocked = PlayerPrefs.GetInt ("unlockLevel");
+		int rateUsLevel = PlayerPrefs.GetInt ("ForRateUs");
 		// Hides the result screen for the rating prompt, then moves the threshold 3 levels further
 		// on.
-		if (temp2 >= ab) 
+		if (unlocked >= rateUsLevel) 
 		{
 			levelcompleted.enabled = false;
 			RateUSAlert.enabled = true;
-			PlayerPrefs.SetInt ("ForRateUs",ab+3);
+			PlayerPrefs.SetInt ("ForRateUs",rateUsLevel+3);
 		}
 	}
 	IEnumerator LevelCompletedTimer()
@@ -149,13 +145,13 @@ public class GameOver : MonoBehaviour
 			LevelCompletedTime.text =  minutes.ToString("00") + ":" +j.ToString("00");
 			
 		}
-		gme1 = true;
+		timeCounted = true;
 		
 		StopCoroutine("LevelCompletedTimer");
 	}
 	IEnumerator LevelCompletedMoneyTimer()
 	{
-		for(int i=0;i<=scoreH;i++)
+		for(int i=0;i<=scoreMoney;i++)
 		{
 			yield return new WaitForSeconds(0.01f);
 			LevelCompletedMoney.text = i.ToString();
@@ -163,8 +159,8 @@ public class GameOver : MonoBehaviour
 			// loop.
 			i = i+111;
 		}
-		LevelCompletedMoney.text = scoreH.ToString();
-		gme3 = true;
+		LevelCompletedMoney.text = scoreMoney.ToString();
+		moneyCounted = true;
 		StopCoroutine("LevelCompletedMoneyTimer");
 	}
 	IEnumerator LevelCompletedTotalMoneyTimer()
@@ -178,7 +174,7 @@ public class GameOver : MonoBehaviour
 			i = i + 5;
 		}
 		LevelCompletedTotalMoney.text = realTM.ToString();
-		gme4 = true;
+		totalMoneyCounted = true;
 		StopCoroutine("LevelCompletedTotalMoneyTimer");
 	}
 }
