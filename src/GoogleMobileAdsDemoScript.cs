@@ -263,9 +263,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		if(PlayerPrefs.GetInt("ChooseTruck") == 1)
 		{
 			PlayerPrefs.SetInt("UnlockTruck_2",1);
-			GameObject dm = GameObject.Find("Main Camera");
-			choosecar sumit = dm.GetComponent<choosecar>();
-			sumit.LockAlert.enabled = false;
+			GameObject.Find("Main Camera").GetComponent<choosecar>().LockAlert.enabled = false;
 			PlayerPrefs.SetInt("ChooseTruck",12345);
 		}
 		// Both interstitials are destroyed and requested again, whichever one closed.

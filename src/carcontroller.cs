@@ -1,5 +1,3 @@
-// csharpier-ignore-start
-
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -78,7 +76,7 @@ public class carcontroller : MonoBehaviour
     void Start()
     {
         PlayerPrefs.SetInt("startpos", 0);
-        rb.GetComponent<Rigidbody>().centerOfMass = centerOFMass;
+        rb.centerOfMass = centerOFMass;
         SetControl();
 
         WaterImg.enabled = false;
@@ -422,34 +420,28 @@ public class carcontroller : MonoBehaviour
             && hited == true
         )
         {
-            GameObject GOTemp1 = GameObject.Find("forSound");
-            BGSound BGTemmp1 = GOTemp1.GetComponent<BGSound>();
-            BGTemmp1.FireStop();
+            GameObject.Find("forSound").GetComponent<BGSound>().FireStop();
 
             carrigid.isKinematic = true;
 
             maincam.GetComponent<Camera>().enabled = false;
 
-            string temp = "CheckPoint/Level" + PlayerPrefs.GetInt("ParkingPlace") + "/polpos";
-
-            GameObject GOTemp = GameObject.Find(temp);
+            GameObject policePosition = GameObject.Find("CheckPoint/Level" + PlayerPrefs.GetInt("ParkingPlace") + "/polpos");
 
             if (PlayerPrefs.GetInt("startpos") == 0)
             {
-                FirePolice1.transform.position = GOTemp.transform.position;
-                FirePolice1.transform.rotation = GOTemp.transform.rotation;
+                FirePolice1.transform.position = policePosition.transform.position;
+                FirePolice1.transform.rotation = policePosition.transform.rotation;
 
-                FirePolice2.transform.position = GOTemp.transform.position;
-                FirePolice2.transform.rotation = GOTemp.transform.rotation;
+                FirePolice2.transform.position = policePosition.transform.position;
+                FirePolice2.transform.rotation = policePosition.transform.rotation;
                 PlayerPrefs.SetInt("startpos", 10);
             }
 
             FirePolice1.SetActive(false);
             FirePolice2.SetActive(true);
 
-            GameObject GOTemp2 = GameObject.Find("forSound");
-            BGSound BGTemmp2 = GOTemp2.GetComponent<BGSound>();
-            BGTemmp2.WaterPlay();
+            GameObject.Find("forSound").GetComponent<BGSound>().WaterPlay();
 
             steering.enabled = false;
             joystick.SetActive(false);
@@ -470,8 +462,7 @@ public class carcontroller : MonoBehaviour
             Acc.enabled = false;
             Gear.SetActive(false);
 
-            GameObject GOTempMAPCAM = GameObject.FindGameObjectWithTag("MapCam");
-            GOTempMAPCAM.SetActive(false);
+            GameObject.FindGameObjectWithTag("MapCam").SetActive(false);
 
             hited = false;
         }
@@ -516,9 +507,7 @@ public class carcontroller : MonoBehaviour
         if (other.gameObject.tag == "FireSphere")
         {
             NitroNo++;
-            GameObject GOTemp = GameObject.Find("Camera");
-            playarea PATemp = GOTemp.GetComponent<playarea>();
-            PATemp.NitroText.text = NitroNo.ToString();
+            GameObject.Find("Camera").GetComponent<playarea>().NitroText.text = NitroNo.ToString();
             Destroy(other.transform.parent.gameObject);
         }
     }

@@ -1,5 +1,3 @@
-// csharpier-ignore-start
-
 using UnityEngine;
 using System.Collections;
 
@@ -26,9 +24,7 @@ public class choosecar : MonoBehaviour
 
         if (sound1 == 0)
         {
-            GameObject GOTemp = GameObject.Find("forSound");
-            BGSound BGTemp = GOTemp.GetComponent<BGSound>();
-            BGTemp.BTEffect();
+            GameObject.Find("forSound").GetComponent<BGSound>().BTEffect();
         }
     }
 
@@ -92,9 +88,7 @@ public class choosecar : MonoBehaviour
     public void LockClick()
     {
         PlayerPrefs.SetInt("ChooseTruck", 1);
-        GameObject GOTemp = GameObject.Find("Add");
-        GoogleMobileAdsDemoScript GMTemp = GOTemp.GetComponent<GoogleMobileAdsDemoScript>();
-        GMTemp.showIV();
+        GameObject.Find("Add").GetComponent<GoogleMobileAdsDemoScript>().showIV();
         LockImg.interactable = false;
         StartCoroutine("DisableLock");
     }

@@ -21,9 +21,7 @@ public class particledestroy : MonoBehaviour {
 		   smoke.GetComponent<EllipsoidParticleEmitter>().maxEmission <=0
 		   && LevelCompleted==true)
 		{
-			GameObject cam= GameObject.Find("Camera");
-			playarea playarea1=cam.GetComponent<playarea>();
-			playarea1.CountFlames();
+			GameObject.Find("Camera").GetComponent<playarea>().CountFlames();
 			LevelCompleted=false;
 		}
 	}
