@@ -25,7 +25,7 @@ public class MapCamera : MonoBehaviour {
 	
 		// Height is width times the screen aspect, giving a square in pixels. At 1920x1080 with
 		// width 0.2, the height is 0.356, which is 384 px each way.
-		float u = (Screen.width*MyWidth)/Screen.height;
-			MapCam.rect = new Rect (XX,YY, MyWidth,u);
+		float height = (Screen.width*MyWidth)/Screen.height;
+			MapCam.rect = new Rect (XX,YY, MyWidth,height);
 	}
 }

@@ -33,9 +33,7 @@ public class chooselevel : MonoBehaviour {
 		int Mute=PlayerPrefs.GetInt("sound1");
 		if(Mute==0)
 		{		
-			GameObject audio1=GameObject.Find("forSound");
-			BGSound bgsound=audio1.GetComponent<BGSound>();
-			bgsound.BTEffect();
+			GameObject.Find("forSound").GetComponent<BGSound>().BTEffect();
 		}
 	}
 	void setLockTexture()
